@@ -1,0 +1,22 @@
+namespace FourPics
+{
+    public class ShareRepository : RepositoryBase<ShareRepository>
+    {
+        private const string HasSharedKey = "st2-has-shared";
+
+        public ShareRepository()
+        {
+        }
+
+        public void Share()
+        {
+            Singleton<SimpleStorage>.Instance.SaveBool(HasSharedKey, true);
+            CommitChanges();
+        }
+
+        /// <summary>
+        /// Defaults to false when the key was never written.
+        /// </summary>
+        public bool HasShared => Singleton<SimpleStorage>.Instance.GetBool(HasSharedKey, false);
+    }
+}
