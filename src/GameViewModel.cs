@@ -139,7 +139,7 @@ namespace FourPics
 
 				AdManager.Instance.SetBannerVisibility(false);
 				Task.Save();
-				NavigationManager.Instance.To(ScreenName.Hints, saveInPrevious: false);
+				NavigationManager.Instance.To(ScreenName.Hints, false);
 			}
 		}
 

@@ -1,0 +1,11 @@
+namespace FourPics
+{
+    public enum AdState
+    {
+        Idle,
+        Requesting,
+        WaitingToBeShown,
+        Showing,
+        Error
+    }
+}

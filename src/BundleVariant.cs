@@ -1,0 +1,9 @@
+namespace FourPics
+{
+    public enum BundleVariant
+    {
+        LD,
+        MD,
+        HD
+    }
+}

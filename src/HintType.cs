@@ -1,0 +1,10 @@
+namespace FourPics
+{
+    public enum HintType
+    {
+        RemoveFake,
+        RevealPhotosNumber,
+        ShowCorrect,
+        SkipTask
+    }
+}

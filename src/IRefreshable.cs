@@ -1,0 +1,7 @@
+namespace FourPics
+{
+    public interface IRefreshable
+    {
+        void Refresh();
+    }
+}

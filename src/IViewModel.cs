@@ -1,0 +1,13 @@
+namespace FourPics
+{
+    public interface IViewModel
+    {
+        ScreenName ScreenName { get; }
+
+        bool SaveInPrevious { get; }
+
+        void Refresh();
+
+        void HandleBack();
+    }
+}

@@ -1,0 +1,4 @@
+// Four files import this namespace and use nothing from it.
+namespace FourPics.Localization
+{
+}

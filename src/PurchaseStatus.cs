@@ -1,0 +1,9 @@
+namespace FourPics
+{
+    public enum PurchaseStatus
+    {
+        Purchased,
+        Cancelled,
+        Error
+    }
+}

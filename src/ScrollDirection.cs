@@ -1,0 +1,8 @@
+namespace FourPics
+{
+    public enum ScrollDirection
+    {
+        Left,
+        Right
+    }
+}

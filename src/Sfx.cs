@@ -1,0 +1,12 @@
+namespace FourPics
+{
+    public enum Sfx
+    {
+        CommonTap,
+        GoodEvent,
+        GoodEvent2,
+        SelectPhoto,
+        DeselectPhoto,
+        ClearSelection
+    }
+}
