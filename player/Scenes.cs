@@ -41,8 +41,8 @@ namespace FourPics.Player
                 }
 
                 var screen = Child(canvas, screenName.ToString());
-                var view = Add(screen, GameType(screenName + "View"));
-                Add(screen, GameType(screenName + "ViewModel"));
+                var view = screen.AddComponent(GameType(screenName + "View"));
+                screen.AddComponent(GameType(screenName + "ViewModel"));
                 Prepare(view, prefabs);
                 Wire(view);
                 Finish(view);
@@ -68,12 +68,12 @@ namespace FourPics.Player
             {
                 case AlbumsView albums:
                     albums.AlbumItemPrefab = Prefab(prefabs, typeof(AlbumItem));
-                    var scroller = (AlbumScroller)Add(Child(albums.gameObject, "AlbumScroller"), typeof(AlbumScroller));
+                    var scroller = Child(albums.gameObject, "AlbumScroller").AddComponent<AlbumScroller>();
                     albums.AlbumsContentGo = Child(scroller.gameObject, "AlbumsContentGo");
                     Size(albums.AlbumsContentGo, 900, 1000).pivot = Vector2.zero;
                     scroller.Content = (RectTransform)albums.AlbumsContentGo.transform;
-                    scroller.ElementPrefab = Size(new GameObject("Node"), 900, 1000).gameObject;
-                    scroller.ElementPrefab.transform.SetParent(prefabs.transform);
+                    scroller.ElementPrefab = Child(prefabs, "Node");
+                    Size(scroller.ElementPrefab, 900, 1000);
                     scroller.ElementsOnScreenCount = 1;
                     albums.AlbumScroller = scroller;
                     break;
@@ -155,7 +155,7 @@ namespace FourPics.Player
                 else if (typeof(Component).IsAssignableFrom(field.FieldType))
                 {
                     var child = Child(component.gameObject, field.Name);
-                    var part = field.FieldType == typeof(RectTransform) ? child.transform : Add(child, field.FieldType);
+                    var part = field.FieldType == typeof(RectTransform) ? child.transform : child.AddComponent(field.FieldType);
                     field.SetValue(component, part);
                     Wire(part);
                 }
@@ -165,7 +165,7 @@ namespace FourPics.Player
         private static GameObject Prefab(GameObject holder, Type type)
         {
             var prefab = Child(holder, type.Name);
-            Wire(Add(prefab, type));
+            Wire(prefab.AddComponent(type));
             return prefab;
         }
 
@@ -182,8 +182,6 @@ namespace FourPics.Player
             rectTransform.sizeDelta = new Vector2(width, height);
             return rectTransform;
         }
-
-        private static Component Add(GameObject gameObject, Type type) => gameObject.AddComponent(type);
 
         private static Type GameType(string name) => typeof(Initializer).Assembly.GetType("FourPics." + name);
     }

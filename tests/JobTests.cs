@@ -179,11 +179,12 @@ namespace FourPics.Tests
         public void AFinishedAlbumShowsAsSolved()
         {
             ToGame();
-            string screen = null;
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < 19; i++)
             {
-                screen = Do("GameViewModel.SolveTask");
+                Do("GameViewModel.SolveTask");
             }
+            Assert.False(Shows(Do("GameViewModel.ToHints"), "HintItemSkipTask"));
+            var screen = Do("HintsViewModel.NavigateBack", "GameViewModel.SolveTask");
 
             Assert.Equal(ScreenName.Albums, Screen);
             Assert.True(Shows(screen, "SolvedAlbumInfoPanelGo"));
@@ -252,9 +253,12 @@ namespace FourPics.Tests
             Assert.Equal(ScreenName.RemoveAds, Screen);
 
             AdManager.Instance.DisableAds();
-            var requests = Regex.Matches(Log.ToString(), "(Banner|Interstitial)Requester").Count;
-            Host.Run(61f);
-            Assert.Equal(requests, Regex.Matches(Log.ToString(), "(Banner|Interstitial)Requester").Count);
+            Restart();
+            Log.GetStringBuilder().Clear();
+            Thread.Sleep(15000);
+            Host.Run(16f);
+            Assert.Contains("REWARDED_VIDEO requested", Log.ToString());
+            Assert.DoesNotMatch("(BANNER|INTERSTITIAL) requested", Log.ToString());
         }
 
         [Fact]
