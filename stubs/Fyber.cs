@@ -43,7 +43,6 @@ namespace FyberPlugin
 
     public class RequestError
     {
-        public string Description { get; set; }
     }
 
     public class AdResult

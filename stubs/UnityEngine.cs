@@ -511,12 +511,6 @@ namespace UnityEngine
         public Transform root => parent == null ? this : parent.root;
         public int childCount => children.Count;
 
-        public Vector3 eulerAngles
-        {
-            get => localEulerAngles;
-            set => localEulerAngles = value;
-        }
-
         public Transform GetChild(int index) => children[index];
         public void SetParent(Transform p) => SetParent(p, true);
 
@@ -840,7 +834,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Values[key] = value;
         public static void SetInt(string key, int value) => Values[key] = value;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
         public static void DeleteAll() => Values.Clear();
 
         public static void Save()
