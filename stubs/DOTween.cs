@@ -393,18 +393,18 @@ namespace DG.Tweening
 
         public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
         {
-            Vector3 start = Vector3.zero;
-            var tween = new Tweener(target, duration, () => start = target.localScale,
-                p => target.localScale = start + punch * Punch(p, vibrato, elasticity));
-            tween.ease = Ease.Linear;
-            return DOTween.Add(tween);
+            return DOPunch(target, () => target.localScale, value => target.localScale = value, punch, duration, vibrato, elasticity);
         }
 
         public static Tweener DOPunchPosition(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
         {
+            return DOPunch(target, () => target.localPosition, value => target.localPosition = value, punch, duration, vibrato, elasticity);
+        }
+
+        static Tweener DOPunch(Transform target, Func<Vector3> get, Action<Vector3> set, Vector3 punch, float duration, int vibrato, float elasticity)
+        {
             Vector3 start = Vector3.zero;
-            var tween = new Tweener(target, duration, () => start = target.localPosition,
-                p => target.localPosition = start + punch * Punch(p, vibrato, elasticity));
+            var tween = new Tweener(target, duration, () => start = get(), p => set(start + punch * Punch(p, vibrato, elasticity)));
             tween.ease = Ease.Linear;
             return DOTween.Add(tween);
         }
