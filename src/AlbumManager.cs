@@ -24,13 +24,9 @@ namespace FourPics
             }
         };
 
+        // GetAlbums loads each album's progress on first use.
         public void Initialize()
         {
-            foreach (var album in _albums)
-            {
-                LoadProgress(album);
-            }
-
             ActualizeAlbums();
         }
 
@@ -40,7 +36,7 @@ namespace FourPics
             {
                 if (album.Progress == null)
                 {
-                    LoadProgress(album);
+                    album.Progress = AlbumRepository.Instance.GetAlbumProgress(album) ?? new AlbumProgress();
                 }
             }
             return _albums;
@@ -142,11 +138,6 @@ namespace FourPics
             }
 
             return spendCoinsResult;
-        }
-
-        private void LoadProgress(Album album)
-        {
-            album.Progress = AlbumRepository.Instance.GetAlbumProgress(album) ?? new AlbumProgress();
         }
 
         private int CountSolvedTasks(Album album, Progress progress)
