@@ -27,7 +27,7 @@ namespace FourPics
 			this.Albums = AlbumManager.Instance.GetAlbums();
 
 			// Keeps the selected album across refreshes; on first entry it uses the saved album
-			// code, or the first album when none is saved.
+			// code, or the first album when none is saved or none matches.
 			if (this.CurrentAlbum == null)
 			{
 				if (string.IsNullOrEmpty(this.Progress.CurrentAlbumCode))
@@ -36,8 +36,7 @@ namespace FourPics
 				}
 				else
 				{
-					// Exact, case-sensitive code match; when nothing matches, CurrentAlbum stays
-					// null.
+					// Exact, case-sensitive code match.
 					foreach (var album in this.Albums)
 					{
 						if (album.Code.Equals(this.Progress.CurrentAlbumCode))
@@ -45,6 +44,11 @@ namespace FourPics
 							this.CurrentAlbum = album;
 							break;
 						}
+					}
+
+					if (this.CurrentAlbum == null)
+					{
+						this.CurrentAlbum = this.Albums[0];
 					}
 				}
 			}

@@ -201,7 +201,7 @@ namespace FourPics
                 float value = (this.ElementWidth + this.Spacing) * selectedIndex + delta;
                 // Normalised by the full ring length; with 10 elements, width 250 and spacing 50
                 // the divisor is 300 * 9 = 2700.
-                value /= (this.ElementWidth + this.Spacing) * (this._elements.Length - 1);
+                value /= (this.ElementWidth + this.Spacing) * Mathf.Max(1, this._elements.Length - 1);
 
                 this.Scrollbar.value = Mathf.Clamp(value, 0, 1);
             }
@@ -226,8 +226,11 @@ namespace FourPics
         }
 
         public Tween MoveToCenter(int nodeIndex) {
-            // Stops inertia so LateUpdate does not keep pushing the scroll while the tween runs.
+            // Stops inertia so LateUpdate does not keep pushing the scroll while the tween runs,
+            // and an earlier snap so the two do not shift the nodes twice.
             this._inertia = false;
+            if (_snapTween != null && _snapTween.IsPlaying())
+                _snapTween.Kill();
 
             float targetX = this.Content.rect.center.x;
             float currentX = this._nodes[nodeIndex].anchoredPosition.x;
@@ -326,8 +329,9 @@ namespace FourPics
             this._elementsOnScreenCount = Mathf.CeilToInt((float)this.ElementsOnScreenCount / 2f);
             int nodesCount = this._elementsOnScreenCount * 2 + 1;
             // This replaces the computed 2 * half + 1, so the node count always equals the child
-            // count and every element is attached at start.
+            // count and every element is attached at start; the centre slot stays within them.
             nodesCount = this.Content.childCount;
+            this._elementsOnScreenCount = Mathf.Min(this._elementsOnScreenCount, nodesCount - 1);
 
             // prepare for safely copy elements
             this._elements = new RectTransform[this.Content.childCount];
@@ -376,8 +380,8 @@ namespace FourPics
             }
 
             // setup scroll constraints
-            this._leftBorder = -(this.ElementWidth + this.Spacing) - this.ElementWidth / 2;
-            this._rightBorder = this.ElementWidth * this._nodes.Length + this.Spacing * (this._nodes.Length - 1) - this.ElementWidth / 2;
+            this._leftBorder = this.GetPosOfNode(0) - this.ElementWidth;
+            this._rightBorder = this.GetPosOfNode(this._nodes.Length - 1) + this.Spacing + this.ElementWidth;
 
             if (this.OnScrollChanged != null)
                 this.OnScrollChanged(this._elementsOnScreenCount);
@@ -408,6 +412,8 @@ namespace FourPics
         /// </summary>
         public void SetSelected(int elementIndex) {
             // break currect move
+            if (_snapTween != null && _snapTween.IsPlaying())
+                _snapTween.Kill();
             this._speed = 0f;
             this._drag = false;
             this._inertia = false;

@@ -27,6 +27,10 @@ namespace FourPics
 		public void Play()
 		{
 			MediaManager.Instance.PlaySfx(Sfx.CommonTap);
+			if (NavigationManager.Instance.IsBusy)
+			{
+				return;
+			}
 
 			// The view is disposed before leaving the main menu.
 			View.Dispose();
@@ -36,6 +40,10 @@ namespace FourPics
 		public void ToSettings()
 		{
 			MediaManager.Instance.PlaySfx(Sfx.CommonTap);
+			if (NavigationManager.Instance.IsBusy)
+			{
+				return;
+			}
 
 			View.Dispose();
 			NavigationManager.Instance.To(ScreenName.Settings, false);

@@ -59,8 +59,8 @@ namespace FourPics
 
                 _dismissingAnimation = PopupCg.DOFade(0f, 0.3f).OnComplete(() =>
                 {
-                    // Dismissal reports Cancelled; Buy also dismisses, so the callback can be
-                    // called with Cancelled before the purchase result arrives.
+                    // Dismissal reports Cancelled; Buy takes the callback off before it dismisses,
+                    // so a purchase reports only its result.
                     if (CompletedCallback != null)
                         CompletedCallback(PurchaseStatus.Cancelled);
                     Destroy(gameObject);
@@ -70,13 +70,15 @@ namespace FourPics
 
         public void Buy()
         {
+            var completedCallback = CompletedCallback;
+            CompletedCallback = null;
             DismissPopup();
             // The purchasing popup is attached to this popup's parent so it outlives this popup,
             // which is destroyed on dismiss.
             var popup = PurchasingPopup.Create(gameObject.transform.parent.gameObject);
             popup.ShowSpinner();
             // The purchase result arrives after this popup may already be destroyed; the callback
-            // only touches the separate purchasing popup and CompletedCallback.
+            // only touches the separate purchasing popup and the callback taken from this popup.
             PersistentSingleton<PurchaseManager>.Instance.BuyPackage(PackageItem.Package, (status) =>
             {
                 // Every status other than cancelled or purchased is shown as an error.
@@ -93,8 +95,8 @@ namespace FourPics
                     popup.ShowError();
                 }
 
-                if (CompletedCallback != null)
-                    CompletedCallback(status);
+                if (completedCallback != null)
+                    completedCallback(status);
             });
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -80,6 +81,9 @@ namespace FourPics.Tests
         [Fact]
         public void PlayLeadsThroughLevelInfoToTheTutorialTask()
         {
+            var progress = Progress;
+            progress.CurrentAlbumCode = "removed";
+            progress.Save();
             ToMainMenu();
             var screen = Do("MainMenuViewModel.Play", "AlbumsViewModel.Play");
             Assert.Equal(ScreenName.LevelInfo, Screen);
@@ -157,7 +161,15 @@ namespace FourPics.Tests
             screen = Do("LevelInfoViewModel.StartPlaying", "GameViewModel.ToHints");
             UseHint(HintType.RemoveFake);
             Assert.Equal(5, Progress.Coins);
-            Assert.NotNull(Host.Find(typeof(SuggestPackagePopup), 0));
+            var popup = (SuggestPackagePopup)Host.Find(typeof(SuggestPackagePopup), 0);
+            var statuses = new List<PurchaseStatus>();
+            var refresh = popup.CompletedCallback;
+            popup.CompletedCallback = status => { statuses.Add(status); refresh(status); };
+
+            UnityPurchasing.AcceptPayments = true;
+            Do("SuggestPackagePopup.Buy");
+            Assert.Equal(new[] { PurchaseStatus.Purchased }, statuses);
+            Assert.Equal(55, Progress.Coins);
         }
 
         [Fact]

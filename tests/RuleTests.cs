@@ -163,5 +163,29 @@ namespace FourPics.Tests
 
             Assert.Equal(new[] { "mix", "firststeps", "mix", "firststeps", "mix", "firststeps" }, codes);
         }
+
+        [Fact]
+        public void CarouselOfTwoAtTheDefaultCountEndsEachSnapCentred()
+        {
+            ToMainMenu();
+            var scroller = AlbumsView.Instance.AlbumScroller;
+            scroller.ElementsOnScreenCount = 5;
+            Assert.Contains("AlbumProgressText \"0/20\"", Do("MainMenuViewModel.Play"));
+            var centre = scroller.Content.rect.center.x;
+
+            Assert.Null(Host.Execute("AlbumScroller.MoveRight"));
+            Host.Run(0.1f);
+            Assert.Null(Host.Execute("AlbumScroller.MoveRight"));
+            Host.Run(1f);
+            Assert.Equal("firststeps", AlbumsViewModel.Instance.CurrentAlbum.Code);
+            Assert.Equal(centre, scroller._nodes[scroller.SelectedIndex].anchoredPosition.x, 0.01f);
+
+            Assert.Null(Host.Execute("AlbumScroller.MoveRight"));
+            Host.Run(0.1f);
+            scroller.SetSelected(0);
+            Host.Run(1f);
+            Assert.Equal("firststeps", AlbumsViewModel.Instance.CurrentAlbum.Code);
+            Assert.Equal(centre, scroller._nodes[scroller.SelectedIndex].anchoredPosition.x, 0.01f);
+        }
     }
 }
