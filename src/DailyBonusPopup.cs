@@ -32,7 +32,7 @@ namespace FourPics
 
         public void CollectDailyBonus()
         {
-            Singleton<MediaManager>.Instance.PlaySfx(Sfx.GoodEvent);
+            MediaManager.Instance.PlaySfx(Sfx.GoodEvent);
 
             StopGiftAnimation();
 
@@ -40,9 +40,9 @@ namespace FourPics
 
             // The bonus is collected before its details are read, so TimeToNext already counts
             // toward the next bonus.
-            Singleton<DailyBonusManager>.Instance.CollectDailyBonus();
+            DailyBonusManager.Instance.CollectDailyBonus();
 
-            var bonusDetails = Singleton<DailyBonusManager>.Instance.GetDailyBonusDetails();
+            var bonusDetails = DailyBonusManager.Instance.GetDailyBonusDetails();
 
             // The amount shown is always 7, whatever the collected bonus was.
             CoinsNumberText.text = 7.ToString();
@@ -68,7 +68,7 @@ namespace FourPics
 
         public void ClosePopup()
         {
-            Singleton<MediaManager>.Instance.PlaySfx(Sfx.CommonTap);
+            MediaManager.Instance.PlaySfx(Sfx.CommonTap);
             
             StopGiftAnimation();
             

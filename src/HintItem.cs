@@ -20,7 +20,7 @@ namespace FourPics
 
         public void Use()
         {
-            Singleton<HintsViewModel>.Instance.UseHint(Hint);
+            HintsViewModel.Instance.UseHint(Hint);
 		}
     }
 }

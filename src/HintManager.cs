@@ -42,7 +42,7 @@ namespace FourPics
         {
             var spendCoinsResult = new SpendCoinsResult();
            
-            var progress = Singleton<ProgressManager>.Instance.GetProgress();
+            var progress = ProgressManager.Instance.GetProgress();
             // Positive means the player is short by that many coins; e.g. price 30 with 25 coins
             // gives 5, which is passed on to pick a package.
             var resultDifference = hint.Price - progress.Coins;
@@ -62,7 +62,7 @@ namespace FourPics
             }
             else
             {
-                spendCoinsResult.SuggestedPackage = PersistentSingleton<PurchaseManager>.Instance.GetSuggestedPackage(resultDifference);
+                spendCoinsResult.SuggestedPackage = PurchaseManager.Instance.GetSuggestedPackage(resultDifference);
             }
 
             return spendCoinsResult;

@@ -5,13 +5,13 @@ namespace FourPics
     public class Initializer : MonoBehaviour
     {
         public void Start() {
-            Singleton<MediaManager>.Instance.Initialize();
-            Singleton<AlbumManager>.Instance.Initialize();
+            MediaManager.Instance.Initialize();
+            AlbumManager.Instance.Initialize();
 
-            if (Singleton<DailyBonusManager>.Instance.IsDailyBonusAvailable) {
-                Singleton<NavigationManager>.Instance.To(ScreenName.DailyBonus);
+            if (DailyBonusManager.Instance.IsDailyBonusAvailable) {
+                NavigationManager.Instance.To(ScreenName.DailyBonus);
             } else {
-                Singleton<NavigationManager>.Instance.To(ScreenName.MainMenu);
+                NavigationManager.Instance.To(ScreenName.MainMenu);
             }
         }
     }

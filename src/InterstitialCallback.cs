@@ -5,7 +5,7 @@ namespace FourPics
     public class InterstitialCallback : AdCallback
     {
         public void OnAdStarted(Ad ad) {
-            Singleton<MediaManager>.Instance.PauseMusic();
+            MediaManager.Instance.PauseMusic();
 
             if (ad.AdFormat == AdFormat.INTERSTITIAL) {
                 AdManager.Instance.OnInterstitialStarted(ad);
@@ -13,13 +13,13 @@ namespace FourPics
         }
 
         public void OnAdFinished(AdResult result) {
-            Singleton<MediaManager>.Instance.ResumeMusic();
+            MediaManager.Instance.ResumeMusic();
 
             if (result.AdFormat == AdFormat.INTERSTITIAL) {
                 AdManager.Instance.UpdateInterstitialAdState(AdState.Idle);
                 AdManager.Instance.RequestInterstitial();
 
-                Singleton<NavigationManager>.Instance.To(ScreenName.RemoveAds);
+                NavigationManager.Instance.To(ScreenName.RemoveAds);
             }
         }
     }

@@ -7,11 +7,11 @@ namespace FourPics
         public string Code { get; set; }
 
         public Sprite Icon {
-            get { return Singleton<ResourceManager>.Instance.GetLanguageIcon(Code); }
+            get { return ResourceManager.Instance.GetLanguageIcon(Code); }
         }
 
         public string Name {
-            get { return Singleton<LocalizationManager>.Instance.GetLanguageName(Code); }
+            get { return LocalizationManager.Instance.GetLanguageName(Code); }
         }
 
         public bool IsActive { get; set; }

@@ -14,8 +14,8 @@ namespace FourPics
         public void UpdateRender()
         {
             // Language must be set before rendering; unlike Select, there is no null check here.
-            Icon.sprite = Singleton<ResourceManager>.Instance.GetLanguageIcon(Language.Code);
-            Text.text = Singleton<LocalizationManager>.Instance.GetLanguageName(Language.Code);
+            Icon.sprite = ResourceManager.Instance.GetLanguageIcon(Language.Code);
+            Text.text = LocalizationManager.Instance.GetLanguageName(Language.Code);
             SelectedBackgroundGo.SetActive(Language.IsActive);
         }
 
@@ -23,7 +23,7 @@ namespace FourPics
         {
             if (Language == null) return;
 
-            Singleton<SelectLanguageViewModel>.Instance.ChangeLanguage(Language);
+            SelectLanguageViewModel.Instance.ChangeLanguage(Language);
         }
     }
 }

@@ -106,7 +106,7 @@ namespace FourPics
 
         public void HandleClick()
         {
-            Singleton<GameViewModel>.Instance.HandleClick(TaskPhoto);
+            GameViewModel.Instance.HandleClick(TaskPhoto);
         }
     }
 }

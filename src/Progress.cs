@@ -29,7 +29,7 @@ namespace FourPics
 
         public void Save()
         {
-            Singleton<ProgressManager>.Instance.SaveProgress(this);
+            ProgressManager.Instance.SaveProgress(this);
         }
 
     }

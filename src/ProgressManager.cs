@@ -9,7 +9,7 @@ namespace FourPics
 
         public Progress GetProgress()
         {
-            var progress = Singleton<ProgressRepository>.Instance.GetProgress();
+            var progress = ProgressRepository.Instance.GetProgress();
             // With nothing stored, a fresh Progress with 93 starting coins is returned but not
             // saved until Save is called.
             if (progress == null)
@@ -17,6 +17,6 @@ namespace FourPics
             return progress;
         }
 
-        public void SaveProgress(Progress progress) => Singleton<ProgressRepository>.Instance.SaveProgress(progress);
+        public void SaveProgress(Progress progress) => ProgressRepository.Instance.SaveProgress(progress);
     }
 }

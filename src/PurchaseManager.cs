@@ -112,14 +112,14 @@ namespace FourPics
         public void CompletePurchase(string packageCode) {
             var package = GetPackage(packageCode);
             
-            var progress = Singleton<ProgressManager>.Instance.GetProgress();
+            var progress = ProgressManager.Instance.GetProgress();
             progress.Coins += package.CoinsReward;
             progress.Save();
             
-            PersistentSingleton<AdManager>.Instance.DisableAds();
+            AdManager.Instance.DisableAds();
 
-            Singleton<ShopViewModel>.Instance.Progress = progress;
-            Singleton<MediaManager>.Instance.PlaySfx(Sfx.GoodEvent);
+            ShopViewModel.Instance.Progress = progress;
+            MediaManager.Instance.PlaySfx(Sfx.GoodEvent);
         }
 
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs purchaseEventArgs) {

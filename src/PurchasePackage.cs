@@ -35,7 +35,7 @@ namespace FourPics
         }
 
         public Sprite Icon {
-            get { return Singleton<ResourceManager>.Instance.GetPackageSprite(this); }
+            get { return ResourceManager.Instance.GetPackageSprite(this); }
         }
     }
 }

@@ -15,7 +15,7 @@ namespace FourPics
                 if (RateRepository.Instance.HasRated) {
                     result = false;
                 } else {
-                    int completed = Singleton<ProgressManager>.Instance.GetProgress().SolvedTasks;
+                    int completed = ProgressManager.Instance.GetProgress().SolvedTasks;
                     if (completed > 0 && 0 == completed % 10) {
                         result = true;
                     }

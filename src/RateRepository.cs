@@ -5,11 +5,11 @@ namespace FourPics
         private const string HasRatedKey = "st2-has-rated";
 
         public bool HasRated {
-            get { return Singleton<SimpleStorage>.Instance.GetBool(HasRatedKey, false); }
+            get { return SimpleStorage.Instance.GetBool(HasRatedKey, false); }
         }
 
         public void MarkAsRated() {
-            Singleton<SimpleStorage>.Instance.SaveBool(HasRatedKey, true);
+            SimpleStorage.Instance.SaveBool(HasRatedKey, true);
             CommitChanges();
         }
     }

@@ -12,11 +12,11 @@ namespace FourPics
             {
                 // The shared flag is written before the link opens and coins are added, so the
                 // reward cannot be claimed twice.
-                Singleton<ShareRepository>.Instance.Share();
+                ShareRepository.Instance.Share();
 
                 Application.OpenURL(GameConstants.ShareUrl);
 
-                var progress = Singleton<ProgressManager>.Instance.GetProgress();
+                var progress = ProgressManager.Instance.GetProgress();
                 progress.Coins += 30;
                 progress.Save();
 
@@ -25,6 +25,6 @@ namespace FourPics
             return hasShared;
         }
 
-        public bool HasShared => Singleton<ShareRepository>.Instance.HasShared;
+        public bool HasShared => ShareRepository.Instance.HasShared;
     }
 }

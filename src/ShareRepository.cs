@@ -10,13 +10,13 @@ namespace FourPics
 
         public void Share()
         {
-            Singleton<SimpleStorage>.Instance.SaveBool(HasSharedKey, true);
+            SimpleStorage.Instance.SaveBool(HasSharedKey, true);
             CommitChanges();
         }
 
         /// <summary>
         /// Defaults to false when the key was never written.
         /// </summary>
-        public bool HasShared => Singleton<SimpleStorage>.Instance.GetBool(HasSharedKey, false);
+        public bool HasShared => SimpleStorage.Instance.GetBool(HasSharedKey, false);
     }
 }

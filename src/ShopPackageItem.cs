@@ -25,11 +25,11 @@ namespace FourPics
         {
             // The purchasing popup is attached to the shop view so it covers the whole shop, not
             // just this tile.
-            var popup = PurchasingPopup.Create(Singleton<ShopView>.Instance.gameObject);
+            var popup = PurchasingPopup.Create(ShopView.Instance.gameObject);
             popup.ShowSpinner();
             // Cancelled closes the spinner without a message, Purchased shows success, and any
             // other status shows an error.
-            PersistentSingleton<PurchaseManager>.Instance.BuyPackage(Package, (status) => 
+            PurchaseManager.Instance.BuyPackage(Package, (status) => 
             {
                 if (status == PurchaseStatus.Cancelled)
                 {

@@ -18,7 +18,7 @@ namespace FourPics
 
         public static SuggestPackagePopup Create(GameObject attachTo, System.Action<PurchaseStatus> completedCallback = null)
         {
-            var prefab = Singleton<PrefabContainer>.Instance.GetPrefab<SuggestPackagePopup>();
+            var prefab = PrefabContainer.Instance.GetPrefab<SuggestPackagePopup>();
             var newGo = (GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
             newGo.transform.SetParent(attachTo.transform, false);
             var popup = newGo.GetComponent<SuggestPackagePopup>();
@@ -79,7 +79,7 @@ namespace FourPics
             popup.ShowSpinner();
             // The purchase result arrives after this popup may already be destroyed; the callback
             // only touches the separate purchasing popup and the callback taken from this popup.
-            PersistentSingleton<PurchaseManager>.Instance.BuyPackage(PackageItem.Package, (status) =>
+            PurchaseManager.Instance.BuyPackage(PackageItem.Package, (status) =>
             {
                 // Every status other than cancelled or purchased is shown as an error.
                 if (status == PurchaseStatus.Cancelled)

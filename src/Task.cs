@@ -87,7 +87,7 @@ namespace FourPics
 
         public void Save()
         {
-            Singleton<TaskManager>.Instance.SaveTask(this);
+            TaskManager.Instance.SaveTask(this);
         }
 
         /// <summary>

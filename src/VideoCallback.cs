@@ -5,12 +5,12 @@ namespace FourPics
     public class VideoCallback : AdCallback
     {
         public void OnAdStarted(Ad ad) {
-            Singleton<MediaManager>.Instance.PauseMusic();
+            MediaManager.Instance.PauseMusic();
             AdManager.Instance.OnVideoAdStarted(ad);
         }
 
         public void OnAdFinished(AdResult result) {
-            Singleton<MediaManager>.Instance.ResumeMusic();
+            MediaManager.Instance.ResumeMusic();
             AdManager.Instance.UpdateVideoAdState(AdState.Idle);
 
             if (result.AdFormat == AdFormat.REWARDED_VIDEO && result.Status == AdStatus.OK) {

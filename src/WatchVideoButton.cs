@@ -13,7 +13,7 @@ namespace FourPics
 
         protected override bool IsAvailable
         {
-            get { return PersistentSingleton<AdManager>.Instance.IsVideoAdReady; }
+            get { return AdManager.Instance.IsVideoAdReady; }
         }
     }
 }
