@@ -101,7 +101,7 @@ namespace FourPics
                 {
                     foreach (var album in albums)
                     {
-                        var go = (GameObject)Instantiate(AlbumItemPrefab, Vector3.zero, Quaternion.identity);
+                        var go = Instantiate(AlbumItemPrefab, Vector3.zero, Quaternion.identity);
                         go.name = album.Code;
 
                         var albumItem = go.GetComponent<AlbumItem>();

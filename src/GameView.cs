@@ -117,7 +117,7 @@ namespace FourPics
                     {
                         //instantiate new
 
-                        var go = (GameObject)Instantiate(PhotoItemPrefab, Vector3.zero, Quaternion.identity);
+                        var go = Instantiate(PhotoItemPrefab, Vector3.zero, Quaternion.identity);
                         go.transform.SetParent(PhotoListContentGo.transform, false);
 
                         photoItem = go.GetComponent<PhotoItem>();

@@ -326,7 +326,7 @@ namespace FourPics
         /// </summary>
         public virtual void InitFromChildrens() {
             // Half the on-screen count, rounded up; 5 gives 3, the index of the centre node.
-            this._elementsOnScreenCount = Mathf.CeilToInt((float)this.ElementsOnScreenCount / 2f);
+            this._elementsOnScreenCount = Mathf.CeilToInt(this.ElementsOnScreenCount / 2f);
             int nodesCount = this._elementsOnScreenCount * 2 + 1;
             // This replaces the computed 2 * half + 1, so the node count always equals the child
             // count and every element is attached at start; the centre slot stays within them.
@@ -355,7 +355,7 @@ namespace FourPics
             // create nodes
             for (int i = 0; i < nodesCount; i++) {
                 // new inistance from prefab
-                GameObject instance = GameObject.Instantiate(this.ElementPrefab) as GameObject;
+                GameObject instance = GameObject.Instantiate(this.ElementPrefab);
                 this._nodes[i] = instance.GetComponent<RectTransform>();
                 // set custom parent
                 this._nodes[i].SetParent(Content);

@@ -15,7 +15,7 @@ namespace FourPics
         public static PurchasingPopup Create(GameObject attachTo)
         {
             var prefab = PrefabContainer.Instance.GetPrefab<PurchasingPopup>();
-            var newGo = (GameObject) UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+            var newGo = UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
             newGo.transform.SetParent(attachTo.transform, false);
             return newGo.GetComponent<PurchasingPopup>();
         }

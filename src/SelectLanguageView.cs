@@ -46,7 +46,7 @@ namespace FourPics
                     //not existing item -> instantiate new one
                     if (languageItem == null)
                     {
-                        var go = (GameObject)Instantiate(LanguageItemPrefab, Vector3.zero, Quaternion.identity);
+                        var go = Instantiate(LanguageItemPrefab, Vector3.zero, Quaternion.identity);
                         go.transform.SetParent(LanguageListContentGo.transform, false);
 
                         languageItem = go.GetComponent<LanguageItem>();

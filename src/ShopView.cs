@@ -53,7 +53,7 @@ namespace FourPics
                 //not existing item -> instantiate new one
                 if (packageItem == null)
                 {
-                    var go = (GameObject)Instantiate(ShopPackageItemPrefab, Vector3.zero, Quaternion.identity);
+                    var go = Instantiate(ShopPackageItemPrefab, Vector3.zero, Quaternion.identity);
                     go.transform.SetParent(PackageListGo.transform, false);
 
                     packageItem = go.GetComponent<ShopPackageItem>();

@@ -19,7 +19,7 @@ namespace FourPics
         public static SuggestPackagePopup Create(GameObject attachTo, System.Action<PurchaseStatus> completedCallback = null)
         {
             var prefab = PrefabContainer.Instance.GetPrefab<SuggestPackagePopup>();
-            var newGo = (GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+            var newGo = UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
             newGo.transform.SetParent(attachTo.transform, false);
             var popup = newGo.GetComponent<SuggestPackagePopup>();
             popup.CompletedCallback = completedCallback;

@@ -221,8 +221,7 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().FullName + ")";
-        public static Object Instantiate(Object original) => Clone(original, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, position);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, position);
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
 
         // At once, not at the end of the frame.
