@@ -39,7 +39,7 @@ namespace FourPics
                 // With MinScale 0.5, an element halfway to the edge has scale 0.75 and the shade
                 // 152.
                 var scale = Mathf.Lerp(1, MinScale, deltaXn);
-                var newY = Mathf.Lerp(0, Content.rect.height - element.rect.height * MinScale, deltaXn);;
+                var newY = Mathf.Lerp(0, Content.rect.height - element.rect.height * MinScale, deltaXn);
 
                 if (ShadowBackElements)
                 {

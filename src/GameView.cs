@@ -177,7 +177,7 @@ namespace FourPics
                 if (task.HasCorrectCombo && (_tutorialComboFingerAnimation == null || !_tutorialComboFingerAnimation.IsActive()))
                 {
                     // Limited to 33 loops, unlike the endless shakes elsewhere.
-                    _tutorialComboFingerAnimation = ComboTutorialFingerGo.GetComponent<RectTransform>().DOPunchPosition((new Vector3(-15, -15)), 0.7f, 1, 0)
+                    _tutorialComboFingerAnimation = ComboTutorialFingerGo.GetComponent<RectTransform>().DOPunchPosition(new Vector3(-15, -15), 0.7f, 1, 0)
                         .SetLoops(33);
                 }
             }

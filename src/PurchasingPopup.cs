@@ -47,7 +47,7 @@ namespace FourPics
         {
             // This kills every DOTween tween in the game, not only this popup's spinner, before
             // the fade starts.
-            DG.Tweening.DOTween.KillAll();
+            DOTween.KillAll();
 			// The popup destroys itself once the fade has finished.
 			PopupCg.DOFade(0f, 0.6f).OnComplete(() => 
             {

@@ -30,7 +30,7 @@ namespace FourPics
 			TapSound();
 
 			// The popup is placed on the parent so it sits over this screen.
-			var popup = PurchasingPopup.Create(base.gameObject.transform.parent.gameObject);
+			var popup = PurchasingPopup.Create(gameObject.transform.parent.gameObject);
 			popup.ShowSpinner();
 			PurchaseManager.Instance.BuyPackage(this.SuggestedPackage, (status) =>
 			{
