@@ -27,11 +27,11 @@ namespace FourPics
         public Hint GetHint(HintType hintType)
         {
             Hint hint = null;
-            foreach (var img in _hints)
+            foreach (var item in _hints)
             {
-                if (img.Type == hintType)
+                if (item.Type == hintType)
                 {
-                    hint = img;
+                    hint = item;
                     break;
                 }
             }

@@ -62,7 +62,7 @@ namespace FourPics
         }
 
         // UNITY nodes
-        // Внешние узлы равны (индекс в массиве шаблонов) + _elementsOnScreenCount
+        // Внешние узлы равны (индекс в массиве шаблонов) + _centerIndex
         public RectTransform[] _nodes;
         // Массив для сортировки. Соответствия: t-key, value-node
         public int[] _sortElements;
@@ -71,7 +71,7 @@ namespace FourPics
             get {
                 // The middle slot of the ring is the selected one; with ElementsOnScreenCount 5
                 // the half count is 3, so slot 3 of the sorted nodes.
-                return this._sortNodes[this._elementsOnScreenCount];
+                return this._sortNodes[this._centerIndex];
             }
         }
 
@@ -82,7 +82,7 @@ namespace FourPics
         // расчетная ширина скроллера
         private float _leftBorder;
         private float _rightBorder;
-        private int _elementsOnScreenCount;
+        private int _centerIndex;
         private Tween _snapTween;
 
         protected override void Awake() {
@@ -195,7 +195,7 @@ namespace FourPics
 
         private void UpdateScrollbar() {
             if (this.Scrollbar != null) {
-                int selectedIndex = this._sortElements[this._elementsOnScreenCount];
+                int selectedIndex = this._sortElements[this._centerIndex];
                 // value from 0 to 1
                 float delta = this.Content.rect.center.x - this._nodes[this.SelectedIndex].anchoredPosition.x;
                 float value = (this.ElementWidth + this.Spacing) * selectedIndex + delta;
@@ -326,12 +326,12 @@ namespace FourPics
         /// </summary>
         public virtual void InitFromChildrens() {
             // Half the on-screen count, rounded up; 5 gives 3, the index of the centre node.
-            this._elementsOnScreenCount = Mathf.CeilToInt(this.ElementsOnScreenCount / 2f);
-            int nodesCount = this._elementsOnScreenCount * 2 + 1;
+            this._centerIndex = Mathf.CeilToInt(this.ElementsOnScreenCount / 2f);
+            int nodesCount = this._centerIndex * 2 + 1;
             // This replaces the computed 2 * half + 1, so the node count always equals the child
             // count and every element is attached at start; the centre slot stays within them.
             nodesCount = this.Content.childCount;
-            this._elementsOnScreenCount = Mathf.Min(this._elementsOnScreenCount, nodesCount - 1);
+            this._centerIndex = Mathf.Min(this._centerIndex, nodesCount - 1);
 
             // prepare for safely copy elements
             this._elements = new RectTransform[this.Content.childCount];
@@ -384,7 +384,7 @@ namespace FourPics
             this._rightBorder = this.GetPosOfNode(this._nodes.Length - 1) + this.Spacing + this.ElementWidth;
 
             if (this.OnScrollChanged != null)
-                this.OnScrollChanged(this._elementsOnScreenCount);
+                this.OnScrollChanged(this._centerIndex);
 
             if (this.Scrollbar != null) {
                 // lenght / maxLenght
@@ -420,7 +420,7 @@ namespace FourPics
 
             Debug.Log("Selected index: " + elementIndex);
             // calc start elemnt index
-            int startIndex = elementIndex - this._elementsOnScreenCount;
+            int startIndex = elementIndex - this._centerIndex;
             if (startIndex < 0) {
                 startIndex += this._elements.Length;
             }
@@ -460,7 +460,7 @@ namespace FourPics
             }
 
             if (this.OnScrollChanged != null)
-                this.OnScrollChanged(this._elementsOnScreenCount);
+                this.OnScrollChanged(this._centerIndex);
 
             this.UpdateScrollbar();
         }
@@ -487,7 +487,7 @@ namespace FourPics
         /// centre.
         /// </summary>
         private float GetPosOfNode(int i) {
-            int n = i - _elementsOnScreenCount;
+            int n = i - _centerIndex;
             
             float x = (this.ElementWidth + this.Spacing) * n + this.Content.rect.width / 2;
             return x;
@@ -516,7 +516,7 @@ namespace FourPics
         }
 
         public T GetSelected<T>() where T : MonoBehaviour {
-            return this._elements[this._sortElements[this._elementsOnScreenCount]].gameObject.GetComponent<T>();
+            return this._elements[this._sortElements[this._centerIndex]].gameObject.GetComponent<T>();
         }
 
         public T GetElementByIndex<T>(int index) where T : MonoBehaviour {

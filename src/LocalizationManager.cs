@@ -32,8 +32,8 @@ namespace FourPics
             List<Language> result = new List<Language>();
             var languages = I2.Loc.LocalizationManager.GetAllLanguagesCode(true, true);
             var currentLanguageCode = I2.Loc.LocalizationManager.CurrentLanguageCode;
-            foreach (var langeuageCode in languages) {
-                var language = new Language {Code = langeuageCode, IsActive = langeuageCode.Equals(currentLanguageCode)};
+            foreach (var languageCode in languages) {
+                var language = new Language {Code = languageCode, IsActive = languageCode.Equals(currentLanguageCode)};
                 result.Add(language);
             }
             return result;

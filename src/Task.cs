@@ -44,9 +44,9 @@ namespace FourPics
 
                 // Every photo must be correctly selected; one miss fails the combo, and an empty
                 // list counts as solved.
-                foreach (TaskPhoto taskImage in Progress.TaskPhotos)
+                foreach (TaskPhoto taskPhoto in Progress.TaskPhotos)
                 {
-                    if (!taskImage.CorrectlySelected)
+                    if (!taskPhoto.CorrectlySelected)
                     {
                         hasCorrectCombo = false;
                         break;
@@ -68,14 +68,14 @@ namespace FourPics
                 var selectedPhotosNumber = 0;
                 var correctPhotosNumber = 0;
 
-                foreach (TaskPhoto taskImage in Progress.TaskPhotos)
+                foreach (TaskPhoto taskPhoto in Progress.TaskPhotos)
                 {
-                    if (taskImage.Selected)
+                    if (taskPhoto.Selected)
                     {
                         selectedPhotosNumber++;
                     }
 
-                    if (taskImage.IsCorrect)
+                    if (taskPhoto.IsCorrect)
                     {
                         correctPhotosNumber++;
                     }
@@ -99,29 +99,29 @@ namespace FourPics
             Progress = new TaskProgress();
             int correctNumberToRemove = CollectionUtils.GetRandomBetween(CorrectToRemoveMin, CorrectToRemoveMax);
             int fakeNumberToRemove = CollectionUtils.GetRandomBetween(FakeToRemoveMin, FakeToRemoveMax);
-            List<int> correctImageIdPool = new List<int>();
-            List<int> fakeImageIdPool = new List<int>();
+            List<int> correctPhotoIdPool = new List<int>();
+            List<int> fakePhotoIdPool = new List<int>();
 
             // Shuffling before RemoveRange makes the dropped photos random; e.g. 6 correct with 2
             // to remove leaves 4. The count must not exceed the pool size, or RemoveRange throws.
             if (correctNumberToRemove > 0)
             {
-                correctImageIdPool = CollectionUtils.ShuffleList(CorrectPhotoIdsExceptAlways);
-                correctImageIdPool.RemoveRange(0, correctNumberToRemove);
+                correctPhotoIdPool = CollectionUtils.ShuffleList(CorrectPhotoIdsExceptAlways);
+                correctPhotoIdPool.RemoveRange(0, correctNumberToRemove);
             }
             else
             {
-                correctImageIdPool = CorrectPhotoIdsExceptAlways;
+                correctPhotoIdPool = CorrectPhotoIdsExceptAlways;
             }
 
             if (fakeNumberToRemove > 0)
             {
-                fakeImageIdPool = CollectionUtils.ShuffleList(FakePhotoIdsExceptAlways);
-                fakeImageIdPool.RemoveRange(0, fakeNumberToRemove);
+                fakePhotoIdPool = CollectionUtils.ShuffleList(FakePhotoIdsExceptAlways);
+                fakePhotoIdPool.RemoveRange(0, fakeNumberToRemove);
             }
             else
             {
-                fakeImageIdPool = FakePhotoIdsExceptAlways;
+                fakePhotoIdPool = FakePhotoIdsExceptAlways;
             }
 
             // An always id is added to the correct pool if it is in CorrectPhotoIds, otherwise to
@@ -134,7 +134,7 @@ namespace FourPics
                 {
                     if (alwaysId == correctId)
                     {
-                        correctImageIdPool.Add(alwaysId);
+                        correctPhotoIdPool.Add(alwaysId);
                         isFound = true;
                         break;
                     }
@@ -146,7 +146,7 @@ namespace FourPics
                     {
                         if (alwaysId == fakeId)
                         {
-                            fakeImageIdPool.Add(alwaysId);
+                            fakePhotoIdPool.Add(alwaysId);
                             break;
                         }
                     }
@@ -155,14 +155,14 @@ namespace FourPics
 
             // Correct photos are added first, so the final shuffle is what hides which are
             // correct.
-            foreach (int imageId in correctImageIdPool)
+            foreach (int photoId in correctPhotoIdPool)
             {
-                Progress.TaskPhotos.Add(new TaskPhoto { Id = imageId, IsCorrect = true });
+                Progress.TaskPhotos.Add(new TaskPhoto { Id = photoId, IsCorrect = true });
             }
 
-            foreach (int imageId in fakeImageIdPool)
+            foreach (int photoId in fakePhotoIdPool)
             {
-                Progress.TaskPhotos.Add(new TaskPhoto { Id = imageId, IsCorrect = false });
+                Progress.TaskPhotos.Add(new TaskPhoto { Id = photoId, IsCorrect = false });
             }
 
             CollectionUtils.ShuffleList<TaskPhoto>(Progress.TaskPhotos);
