@@ -4,7 +4,7 @@ namespace FourPics
 {
     public class DailyBonusManager : Singleton<DailyBonusManager>
     {
-        private const int BonusCoins = 7;
+        public const int BonusCoins = 7;
         private static readonly TimeSpan TimeBetweenBonuses = TimeSpan.FromHours(24);
 
         public bool IsDailyBonusAvailable => GetTimeToNext() == TimeSpan.Zero;

@@ -44,8 +44,8 @@ namespace FourPics
 
             var bonusDetails = DailyBonusManager.Instance.GetDailyBonusDetails();
 
-            // The amount shown is always 7, whatever the collected bonus was.
-            CoinsNumberText.text = 7.ToString();
+            // The amount shown is always the daily bonus, even when nothing was collected.
+            CoinsNumberText.text = DailyBonusManager.BonusCoins.ToString();
             // Only hours and minutes are shown, two digits each, e.g. 05:09.
             NextBonusInText.text = string.Format("{0:00}:{1:00}", bonusDetails.TimeToNext.Hours, bonusDetails.TimeToNext.Minutes);
 

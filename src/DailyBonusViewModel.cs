@@ -31,8 +31,8 @@ namespace FourPics
 
 			DailyBonusManager.Instance.CollectDailyBonus();
 			DailyBonusDetails = DailyBonusManager.Instance.GetDailyBonusDetails();
-			// The shown amount is fixed here and does not come from the collect call.
-			this.CoinsReceived = 7;
+			// The shown amount is the fixed daily bonus and does not come from the collect call.
+			this.CoinsReceived = DailyBonusManager.BonusCoins;
 			this.TookGift = true;
 		}
 
