@@ -45,9 +45,9 @@ namespace FourPics
             var progress = ProgressManager.Instance.GetProgress();
             // Positive means the player is short by that many coins; e.g. price 30 with 25 coins
             // gives 5, which is passed on to pick a package.
-            var resultDifference = hint.Price - progress.Coins;
+            var lackingCoins = hint.Price - progress.Coins;
 
-            if (resultDifference <= 0)
+            if (lackingCoins <= 0)
             {
                 // Enough coins but a hidden hint: nothing is charged and HasSpent stays false.
                 if (!hint.IsHidden)
@@ -62,7 +62,7 @@ namespace FourPics
             }
             else
             {
-                spendCoinsResult.SuggestedPackage = PurchaseManager.Instance.GetSuggestedPackage(resultDifference);
+                spendCoinsResult.SuggestedPackage = PurchaseManager.Instance.GetSuggestedPackage(lackingCoins);
             }
 
             return spendCoinsResult;

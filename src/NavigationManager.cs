@@ -33,18 +33,18 @@ namespace FourPics
 
         public ScreenName PreviousScreenName {
             get {
-                var currentScreenName = ScreenName.NotSet;
+                var previousScreenName = ScreenName.NotSet;
                 if (_navigationStack != null &&
                     _navigationStack.Count > 0) {
                     var screen = GetScreenByName(_navigationStack[_navigationStack.Count - 1]);
                     if (screen != null) {
                         var viewModel = GetScreenViewModel(screen);
                         if (viewModel != null) {
-                            currentScreenName = viewModel.ScreenName;
+                            previousScreenName = viewModel.ScreenName;
                         }
                     }
                 }
-                return currentScreenName;
+                return previousScreenName;
             }
         }
 
